@@ -15,6 +15,7 @@ public class NewsImagesManager : MonoBehaviour {
 
 	private float autoResumeTimer;
 	public float autoResumeTime = 7;
+	public string newsListURL = "http://patch.example/LauncherNews.txt";
 	public bool timing = true;
 
 	void Start()
@@ -103,7 +104,7 @@ public class NewsImagesManager : MonoBehaviour {
 	IEnumerator GetAndSetNewsImages()
 	{
 		newsEntries = new List<NewsImageData>();
-		WWW ipFetchWWW = new WWW("http://patch.example/LauncherNews.txt");
+		WWW ipFetchWWW = new WWW(newsListURL);
 		
 		if (ipFetchWWW == null) { yield break; }
 		

@@ -1,0 +1,5 @@
+public static class Sys
+{
+	public enum BuildType { client, server, testClient, testServer }
+	public static BuildType buildType = BuildType.client;
+}
