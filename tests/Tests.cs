@@ -19,7 +19,7 @@ public class Tests
 
 	static NewsImagesManager LoadTwo()
 	{
-		return Load("file://" + Path.GetFullPath("wide.png") + "[]https://example.com/a[]First\nno[]parts\nfile://" + Path.GetFullPath("tall.png") + "[]not a link[]Second\n");
+		return Load("file://" + Path.GetFullPath("wide.png") + "[]https://example.com/a[]First\nno[]parts\nfile://" + Path.GetFullPath("tall.png") + "[]ftp://example.com/a[]Second\n");
 	}
 
 	static void Call(NewsImagesManager news, string method)
@@ -81,7 +81,7 @@ public class Tests
 		NewsImagesManager news = LoadTwo();
 		Assert.Contains("Opening https://example.com/a", Output(news.OnNewsButton));
 		news.SelectNextNewsItem();
-		Assert.Equal("News entry link is not a web address: not a link\n", Output(news.OnNewsButton));
+		Assert.Equal("News entry link is not a web address: ftp://example.com/a\n", Output(news.OnNewsButton));
 	}
 
 	[Fact]
