@@ -1,5 +1,5 @@
-// A plain stand-in for the parts of the Unity engine, its UI and its analytics service that the
-// scripts call. Unity is not rebuilt here: this only lets the scripts run outside it.
+// A plain stand-in for the parts of Unity, its UI and its analytics service that the scripts call;
+// it only lets them run outside the engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
