@@ -87,6 +87,7 @@ public class NewsImagesManager : MonoBehaviour {
 	
 	public void OnNewsButton()
 	{
+		if (newsEntries.Count < 1) { return; }
 		string url = newsEntries[currentNewsItem].URL;
 		System.Uri uri;
 		// Only absolute http or https links are opened; anything else is only logged.
@@ -112,7 +113,7 @@ public class NewsImagesManager : MonoBehaviour {
 		
 		string[] stringArray = ipFetchWWW.text.Split('\n');
 		Dbug.Log("stringArray0: " + stringArray[0], false);
-		Dbug.Log("stringArray1: " + stringArray[1], false);
+		if (stringArray.Length > 1) { Dbug.Log("stringArray1: " + stringArray[1], false); }
 		
 		for (int i = 0; i < stringArray.Length; i++)
 		{

@@ -55,7 +55,7 @@ public class Tests
 		Assert.Equal("Second", news.activeNewsText.text);
 		news.SelectNextNewsItem();
 		Assert.Equal("First", news.activeNewsText.text);
-		Assert.Contains("No news to display", Output(Load("no entries\n").SelectNextNewsItem));
+		Assert.Contains("No news to display", Output(Load("").SelectNextNewsItem));
 	}
 
 	[Fact]
