@@ -105,13 +105,13 @@ public class NewsImagesManager : MonoBehaviour {
 	IEnumerator GetAndSetNewsImages()
 	{
 		newsEntries = new List<NewsImageData>();
-		WWW ipFetchWWW = new WWW(newsListURL);
+		WWW newsListWWW = new WWW(newsListURL);
 		
-		if (ipFetchWWW == null) { yield break; }
+		if (newsListWWW == null) { yield break; }
 		
-		yield return ipFetchWWW;
+		yield return newsListWWW;
 		
-		string[] stringArray = ipFetchWWW.text.Split('\n');
+		string[] stringArray = newsListWWW.text.Split('\n');
 		Dbug.Log("stringArray0: " + stringArray[0], false);
 		if (stringArray.Length > 1) { Dbug.Log("stringArray1: " + stringArray[1], false); }
 		
@@ -132,7 +132,7 @@ public class NewsImagesManager : MonoBehaviour {
 			
 			WWW www = new WWW(entryInfos[0]);
 
-			if (ipFetchWWW == null) { yield break; }
+			if (newsListWWW == null) { yield break; }
 			
 			// Pictures load one after another, so entries keep the order of the file.
 			yield return www;
@@ -154,8 +154,8 @@ public class NewsImagesManager : MonoBehaviour {
 		UpdateNewsText();
 
 		
-		ipFetchWWW.Dispose();
-		ipFetchWWW = null;
+		newsListWWW.Dispose();
+		newsListWWW = null;
 	}
 
 	public class NewsImageData
